@@ -1,0 +1,9 @@
+namespace FreaKicK
+{
+    /// <summary>
+    /// The stadium the pitch lies in.
+    /// </summary>
+    class Stadium:ThreeDModel
+    {
+    }
+}

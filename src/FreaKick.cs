@@ -525,6 +525,7 @@ namespace FreaKicK
                         if ((goaliePos.X <= -250) && (goaliePos.X >= -800))
                         {
                             goaliePos.X -= player2.ThumbSticks.Left.X * 4;
+                            goaliePos.Z = goalie.Position.Z;
                             goalie.Position = goaliePos;
                         }
                         else if (goaliePos.X >= -250)
@@ -967,6 +968,7 @@ namespace FreaKicK
                     Vector3 hold = goalie.Position;
                     hold.Z = 0;
                     goalie.Position = hold;
+                    goalie.Velocity = new Vector3();
                     goalie.IsJumping = false;
                 }
             }
@@ -1003,6 +1005,7 @@ namespace FreaKicK
                     Vector3 hold = defender.Position;
                     hold.Z = 0;//return player to ground to jump again
                     defender.Position = hold;
+                    defender.Velocity = new Vector3();
                     defender.IsJumping = false;
                 }
             }
@@ -1023,8 +1026,10 @@ namespace FreaKicK
                     hold.Z += gravity;
                     ball.Velocity = hold;
                 }
-                else
+                else if (hold.Z > 0)
                 {
+                    // Only a ball still moving down bounces, so one still below ground after its
+                    // bounce is not turned back down by the second call.
                     Bounce();
                 }
             }

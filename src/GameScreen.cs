@@ -20,9 +20,10 @@ namespace FreaKicK
             get { return (byte)(255 - TransitionPosition * 255); }
         }
 
-        public bool IsExiting { get; private set; }
         public bool IsActive { get; private set; }
         public ScreenManager ScreenManager { get; set; }
+
+        bool isExiting = false;
 
         public virtual void LoadContent() { }
         public virtual void UnloadContent() { }
@@ -34,13 +35,13 @@ namespace FreaKicK
         /// </summary>
         public virtual void Update(GameTime gameTime, bool otherScreenHasFocus, bool coveredByOtherScreen)
         {
-            IsActive = !otherScreenHasFocus && !IsExiting;
+            IsActive = !otherScreenHasFocus && !isExiting;
 
-            TimeSpan time = IsExiting ? TransitionOffTime : TransitionOnTime;
+            TimeSpan time = isExiting ? TransitionOffTime : TransitionOnTime;
             float delta = time == TimeSpan.Zero ? 1 : (float)(gameTime.ElapsedGameTime.TotalMilliseconds / time.TotalMilliseconds);
-            TransitionPosition = MathHelper.Clamp(TransitionPosition + (IsExiting ? delta : -delta), 0, 1);
+            TransitionPosition = MathHelper.Clamp(TransitionPosition + (isExiting ? delta : -delta), 0, 1);
 
-            if (IsExiting && TransitionPosition == 1)
+            if (isExiting && TransitionPosition == 1)
             {
                 ScreenManager.RemoveScreen(this);
             }
@@ -51,7 +52,7 @@ namespace FreaKicK
         /// </summary>
         public void ExitScreen()
         {
-            IsExiting = true;
+            isExiting = true;
         }
     }
 }

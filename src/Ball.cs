@@ -25,19 +25,28 @@ namespace FreaKicK
         //the ball meets the box around the other model's vertices in the world, e.g. the net
         public bool CheckForCollision(ThreeDModel other)
         {
-            List<Vector3> points = new List<Vector3>();
-            foreach (ModelMesh mesh in other.ThreeDModelFile.Meshes)
+            Model model = other.ThreeDModelFile;
+            // The vertices are read from the graphics card once and kept in the model's Tag.
+            if (!(model.Tag is Vector3[]))
             {
-                foreach (ModelMeshPart part in mesh.MeshParts)
+                List<Vector3> points = new List<Vector3>();
+                foreach (ModelMesh mesh in model.Meshes)
                 {
-                    int stride = part.VertexBuffer.VertexDeclaration.VertexStride;
-                    Vector3[] vertices = new Vector3[part.NumVertices];
-                    part.VertexBuffer.GetData(part.VertexOffset * stride, vertices, 0, part.NumVertices, stride);
-                    foreach (Vector3 vertex in vertices)
-                        points.Add(Vector3.Transform(vertex, other.World));
+                    foreach (ModelMeshPart part in mesh.MeshParts)
+                    {
+                        int stride = part.VertexBuffer.VertexDeclaration.VertexStride;
+                        Vector3[] vertices = new Vector3[part.NumVertices];
+                        part.VertexBuffer.GetData(part.VertexOffset * stride, vertices, 0, part.NumVertices, stride);
+                        points.AddRange(vertices);
+                    }
                 }
+                model.Tag = points.ToArray();
             }
-            return WorldSphere(this).Intersects(BoundingBox.CreateFromPoints(points));
+            Vector3[] local = (Vector3[])model.Tag;
+            Vector3[] world = new Vector3[local.Length];
+            Matrix transform = other.World;
+            Vector3.Transform(local, ref transform, world);
+            return WorldSphere(this).Intersects(BoundingBox.CreateFromPoints(world));
         }
 
         static BoundingSphere WorldSphere(ThreeDModel model)

@@ -3,6 +3,7 @@
 // connected from its first key press. A test may set a pad's state with SetState. Each pad
 // reports its own packet number, as real pads do, so two idle pads are not equal.
 using System.Collections.Generic;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 
@@ -34,6 +35,7 @@ namespace FreaKicK
         };
         static readonly bool[] keyboardConnected = new bool[2];
         static readonly GamePadState?[] setStates = new GamePadState?[4];
+        static readonly PropertyInfo packetNumber = typeof(GamePadState).GetProperty("PacketNumber");
 
         public static void SetState(PlayerIndex playerIndex, GamePadState state)
         {
@@ -50,7 +52,7 @@ namespace FreaKicK
                 state = KeyboardPad(index);
 
             object packet = state;
-            typeof(GamePadState).GetProperty("PacketNumber").SetValue(packet, index + 1);
+            packetNumber.SetValue(packet, index + 1);
             return (GamePadState)packet;
         }
 

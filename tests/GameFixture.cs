@@ -79,12 +79,18 @@ namespace FreaKicK.Tests
             ResetKick();
         }
 
-        // Right shoulder for a frame, then both pads idle.
-        internal void ResetKick()
+        // The buttons on pad one for a frame, then both pads idle for a frame, so the next press is new.
+        internal void Press(Buttons buttons)
         {
-            SetPads(Pad(Buttons.RightShoulder));
+            SetPads(Pad(buttons));
             Step();
             SetPads(Pad());
+            Step();
+        }
+
+        internal void ResetKick()
+        {
+            Press(Buttons.RightShoulder);
         }
 
         // Resets, charges the shot for chargeFrames, kicks with the sticks and lets it fly until a result.

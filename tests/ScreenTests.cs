@@ -62,16 +62,11 @@ namespace FreaKicK.Tests
         [Fact]
         public void Pause_StartOpensMenuOverGameAndResumeReturnsToPlay()
         {
-            SetPads(Pad(Buttons.Start));
-            game.Step();
-            SetPads(Pad());
-            game.Step();
+            game.Press(Buttons.Start);
             Assert.IsType<PauseMenuScreen>(game.Screens[1]);
             Assert.False(game.Screen.IsActive);
 
-            SetPads(Pad(Buttons.A));
-            game.Step();
-            SetPads(Pad());
+            game.Press(Buttons.A);
             game.StepUntil(() => game.Screens.Count == 1);
             game.Step();
             Assert.Single(game.Screens);
@@ -81,24 +76,15 @@ namespace FreaKicK.Tests
         [Fact]
         public void Options_BackOpensThemAndTheSoundEntryTogglesSound()
         {
-            SetPads(Pad(Buttons.Back));
-            game.Step();
-            SetPads(Pad());
-            game.Step();
+            game.Press(Buttons.Back);
             Assert.IsType<InGameOptions>(game.Screens[1]);
 
-            SetPads(Pad(Buttons.A));
-            game.Step();
+            game.Press(Buttons.A);
             Assert.False(GameParameters.soundOn);
-            SetPads(Pad());
-            game.Step();
-            SetPads(Pad(Buttons.A));
-            game.Step();
+            game.Press(Buttons.A);
             Assert.True(GameParameters.soundOn);
 
-            SetPads(Pad(Buttons.B));
-            game.Step();
-            SetPads(Pad());
+            game.Press(Buttons.B);
             game.StepUntil(() => game.Screens.Count == 1);
             Assert.Single(game.Screens);
         }

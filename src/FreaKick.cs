@@ -22,6 +22,7 @@ namespace FreaKicK
         SpriteBatch text;
         SpriteFont goalText;
         Vector3 cameraFront = new Vector3(1, 0, 0);
+        bool switchHeld = false;
         Random random = new Random();
 
         //Model Declaration
@@ -380,10 +381,10 @@ namespace FreaKicK
 
                     //switch between angles
 
-                    if (player1.Buttons.B == ButtonState.Pressed)
+                    if (player1.Buttons.B == ButtonState.Pressed && !switchHeld)
                     {
-                        // B toggles between two fixed views, using X == 9 to tell which one is
-                        // active.
+                        // Each new press of B toggles between two fixed views, using X == 9 to
+                        // tell which one is active.
                         if (cameraPosition.X != 9)
                         {
                             cameraPosition = new Vector3(9, -1600, -787);
@@ -395,6 +396,7 @@ namespace FreaKicK
                             cameraPosition = new Vector3(0, -1405, -175);
                         }
                     }
+                    switchHeld = player1.Buttons.B == ButtonState.Pressed;
 
                     //random defender jumping mechanism. They jump periodically for independently
                     if ((ball.Position.Y >= -250) && (ball.Position.Y <= 20) && (!inReplay) && result == "")
@@ -731,9 +733,9 @@ namespace FreaKicK
             Vector3 up = Vector3.Cross(right, Vector3.Up);
             Matrix quat = Matrix.CreateFromAxisAngle(right, pitch) * Matrix.CreateFromAxisAngle(Vector3.Up, yaw);
             Vector3 temp = Vector3.TransformNormal(cameraFront, quat);
-            // A view direction is only kept if this test passes; otherwise the old cameraFront
-            // stays.
-            if (Vector3.Dot(temp, up) > 5)
+            // A view direction is only kept while it stays on the side of the current one;
+            // otherwise the old cameraFront stays.
+            if (Vector3.Dot(temp, up) > 0)
             {
                 cameraFront = Vector3.Normalize(temp);
             }
@@ -783,6 +785,9 @@ namespace FreaKicK
                 def1.RotationAngleVelocity = new Vector3();
                 def2.RotationAngleVelocity = new Vector3();
                 def3.RotationAngleVelocity = new Vector3();
+                def1.Velocity = new Vector3();
+                def2.Velocity = new Vector3();
+                def3.Velocity = new Vector3();
             }
             goalie.Position = new Vector3(-600, 700, 0);
 

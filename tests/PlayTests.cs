@@ -1,3 +1,5 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -95,6 +97,26 @@ namespace FreaKicK.Tests
             Assert.Equal("Blocked!", game.Kick(40, new Vector2(1, 0), new Vector2(0, -1)));
             Assert.Contains(new[] { "def1", "def2", "def3" }, name => game.Get<Defender>(name).RotationAngle.Y == -MathHelper.Pi / 3);
 
+            // With the ball resting in the jumping zone, each jump rises as high as the first.
+            game.ResetKick();
+            Defender defender = game.Get<Defender>("def1");
+            Ball.Position = new Vector3(500, -200, 0);
+            List<float> peaks = new List<float>();
+            float peak = 0;
+            for (int i = 0; i < 150; i++)
+            {
+                game.Step();
+                peak = Math.Min(peak, defender.Position.Z);
+                if (defender.Position.Z >= 0)
+                {
+                    peaks.Add(peak);
+                    peak = 0;
+                }
+            }
+            // A landing takes two frames on the ground, so every other entry is a jump.
+            List<float> jumps = peaks.SkipWhile(p => p == 0).Where((p, i) => i % 2 == 0).ToList();
+            Assert.True(jumps.Count >= 2 && jumps.All(p => p < -15));
+
             GameParameters.defenders = false;
             Assert.NotEqual("Blocked!", game.Kick(40, new Vector2(1, 0), new Vector2(0, -1)));
         }
@@ -144,10 +166,10 @@ namespace FreaKicK.Tests
             game.Step();
             Assert.Equal(new Vector3(0, -1405, -175), game.Get<Vector3>("cameraPosition"));
 
-            SetPads(Pad(Buttons.B));
-            game.Step();
+            game.Press(Buttons.B);
             Assert.Equal(new Vector3(9, -1600, -787), game.Get<Vector3>("cameraPosition"));
-            game.Step();
+            SetPads(Pad(Buttons.B));
+            game.Step(2);
             Assert.Equal(new Vector3(0, -1405, -175), game.Get<Vector3>("cameraPosition"));
 
             SetPads(Pad(Buttons.LeftShoulder, 1));
@@ -157,6 +179,10 @@ namespace FreaKicK.Tests
             SetPads(Pad(Buttons.LeftShoulder | Buttons.RightStick));
             game.Step();
             Assert.Equal(new Vector3(0, -1105, -175), game.Get<Vector3>("cameraPosition"));
+
+            SetPads(Pad(Buttons.LeftShoulder, rightStick: new Vector2(1, 0)));
+            game.Step(3);
+            Assert.NotEqual(new Vector3(1, 0, 0), game.Get<Vector3>("cameraFront"));
         }
     }
 }

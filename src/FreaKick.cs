@@ -689,25 +689,25 @@ namespace FreaKicK
             else
             {
                 onScreen.Draw(replayTex, new Rectangle(400, 40, replayCount*2, powerTex.Height), Color.Yellow);
-                onScreen.DrawString(gameFont, "Instant Replay", new Vector2((float)(20), (float)(20)), (Color.Black));
-                onScreen.DrawString(gameFont, "Instant Replay", new Vector2((float)(19), (float)(19)), (Color.Red));
+                onScreen.DrawString(gameFont, "Instant Replay", new Vector2(20, 20), Color.Black);
+                onScreen.DrawString(gameFont, "Instant Replay", new Vector2(19, 19), Color.Red);
             }
 
-            onScreen.DrawString(gameFont, "Goals: " + ball.Score, new Vector2((float)(1000), (float)(20)), Color.Black);
+            onScreen.DrawString(gameFont, "Goals: " + ball.Score, new Vector2(1000, 20), Color.Black);
             onScreen.Draw(gamerPicture, new Rectangle(960, 30, 32, 32), Color.White);
 
-            onScreen.DrawString(gameFont, "Saves: " + goalie.Score, new Vector2((float)(1000), (float)(60)), Color.Black);
+            onScreen.DrawString(gameFont, "Saves: " + goalie.Score, new Vector2(1000, 60), Color.Black);
             onScreen.Draw(gamerPicture2, new Rectangle(960, 70, 32, 32), Color.White);
 
 
-            onScreen.DrawString(gameFont, error, new Vector2((float)(450), (float)(600)), (Color.Black));
+            onScreen.DrawString(gameFont, error, new Vector2(450, 600), Color.Black);
 
             onScreen.End();
 
             if (result != "")
             {
                 text.Begin();
-                text.DrawString(resultFont, result, new Vector2((float)(600), (float)(500)), GetRandomColor());
+                text.DrawString(resultFont, result, new Vector2(600, 500), GetRandomColor());
                 text.End();
 
             }

@@ -731,8 +731,8 @@ namespace FreaKicK
             float yaw = -player1.ThumbSticks.Right.X * dtime * 0.01f;
             Vector3 right = Vector3.Cross(Vector3.Up, cameraFront);
             Vector3 up = Vector3.Cross(right, Vector3.Up);
-            Matrix quat = Matrix.CreateFromAxisAngle(right, pitch) * Matrix.CreateFromAxisAngle(Vector3.Up, yaw);
-            Vector3 temp = Vector3.TransformNormal(cameraFront, quat);
+            Matrix rotation = Matrix.CreateFromAxisAngle(right, pitch) * Matrix.CreateFromAxisAngle(Vector3.Up, yaw);
+            Vector3 temp = Vector3.TransformNormal(cameraFront, rotation);
             // A view direction is only kept while it stays on the side of the current one;
             // otherwise the old cameraFront stays.
             if (Vector3.Dot(temp, up) > 0)

@@ -242,8 +242,7 @@ namespace FreaKicK
                 // first pad when player one is not the shooter.
                 if (!GameParameters.p1Shooter)
                 {
-                    GamePadState temp;
-                    temp = player1;
+                    GamePadState temp = player1;
                     player1 = player2;
                     player2 = temp;
                 }
@@ -947,8 +946,7 @@ namespace FreaKicK
             {
                 // The keeper always jumps with an upward speed of 3. With gravity of 0.1962 per
                 // frame, that peaks after about 15 frames.
-                int a = 3;
-                goalie.AddVelocity(new Vector3(0, 0, -a));
+                goalie.AddVelocity(new Vector3(0, 0, -3));
                 goalie.UpdateModel();
                 goalie.IsJumping = true;
             }
@@ -986,8 +984,7 @@ namespace FreaKicK
             {
                 // Next(3, 6) gives an upward speed of 3, 4 or 5, so the three defenders land at
                 // different times.
-                int b = randomize.Next(3, 6);
-                defender.AddVelocity(new Vector3(0, 0, -b));
+                defender.AddVelocity(new Vector3(0, 0, -randomize.Next(3, 6)));
                 defender.UpdateModel();
                 defender.IsJumping = true;
             }

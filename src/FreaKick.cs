@@ -188,13 +188,13 @@ namespace FreaKicK
             {                
                 // Gamer pictures are fetched again whenever a profile signs in after load, so a
                 // late sign-in still replaces the default picture.
-                if(Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers.Count == 1 && !p1On)
+                if(Gamer.SignedInGamers.Count == 1 && !p1On)
                 {
                     P1SignIn();
                 }
             }
 
-            if (Microsoft.Xna.Framework.GamerServices.Gamer.SignedInGamers.Count == 2 && !p2On)
+            if (Gamer.SignedInGamers.Count == 2 && !p2On)
             {
                 P2SignIn();
             }
